@@ -48,7 +48,7 @@ public class MainGameController : StateGovernor, IStateGovernor
         bgSize = infinityBackgorundPrefab.GetComponent<BoxCollider2D>().size.x;
         obstacleSize = obsctaclePrefab.transform.FindChild("Block").GetComponent<BoxCollider2D>().size.x;
         obstacleSpawnTime = GetSpawnTime();
-
+        Singleton<ButtonController>.GetInstance().onButtonPress += name => { if (name == restartButton.name) Restart(); };
 
 
     }

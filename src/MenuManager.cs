@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MenuManager : MonoBehaviour
+public class MenuManager : BasicMenu
 {
     public GameObject gameMusicPrefab;
     // Use this for initialization
@@ -21,6 +21,8 @@ public class MenuManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        DetectInput();
+        MenuCycle();
+        CheckForSelection();
     }
 }

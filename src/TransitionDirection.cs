@@ -1,0 +1,4 @@
+public enum TransitionDirection {
+    FORWARD,
+    BACKWARDS
+}
