@@ -20,7 +20,7 @@ public class SoundManager : MonoBehaviour {
     public float fadeStep = 1f;
     public float fade = 1f;
     /// <summary>
-    /// fadeOut flips after each phase: fade out, swap the clip, then fade back in.
+    /// fadeOut flips when the clip is swapped, for the fade back in; every fade ends ready to fade out.
     /// </summary>
     private bool fadeOut = true;
 
@@ -87,7 +87,7 @@ public class SoundManager : MonoBehaviour {
     private void ResetFade() {
         fadeRequested = false;
         audioFileToLoad = null;
-        fadeOut = !fadeOut;
+        fadeOut = true;
         fade = 1;
         targetAudioSource.volume = 1;
         volumeStep = 0.1f;
