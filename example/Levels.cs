@@ -109,8 +109,8 @@ public static class Levels
 		game.gameOverLabel = Label("GameOverLabel", "Game Over", false);
 		game.bestScoreLabel = Label("BestScoreLabel", "", false);
 
-		// In reach of the camera's rays: the ray's length is the HUD layer's number.
 		game.restartButton = Make("RestartButton", null, 0, -3);
+		game.restartButton.layer = 8;
 		game.restartButton.AddComponent<BoxCollider>().size = new Vector3(2, 1, 1);
 		game.restartButton.SetActive(false);
 		Make("ButtonController").AddComponent<ButtonController>().cameraToCastRays = camera;

@@ -98,8 +98,8 @@ public abstract class BasicMenu : MonoBehaviour {
 
     /// <summary>
     /// Wraps the index both ways, e.g. with 4 buttons 4 becomes 0 and -1 becomes 3, then steps past
-    /// disabled entries in the direction of the last input, recursing until it lands on an enabled
-    /// one.
+    /// disabled entries in the direction of the input (forward when there is none), recursing until
+    /// it lands on an enabled one; with none enabled the index stays.
     /// </summary>
     protected void MenuCycle()
     {
@@ -113,9 +113,9 @@ public abstract class BasicMenu : MonoBehaviour {
             selectedIndex = buttons.Count - 1;
         }
 
-        if (!buttons[selectedIndex].enabled)
+        if (!buttons[selectedIndex].enabled && buttons.Exists(b => b.enabled))
         {
-            if (userInput > 0) {
+            if (userInput >= 0) {
                 selectedIndex += 1;
             }
             else if (userInput < 0)

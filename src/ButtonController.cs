@@ -1,8 +1,8 @@
 using UnityEngine;
  
 /// <summary>
-/// Raises onButtonPress with the name of whatever the ray hits under each touch and under the left
-/// mouse button.
+/// Raises onButtonPress with the name of the HUD-layer object the ray hits under each touch and
+/// under the left mouse button.
 /// </summary>
 public class ButtonController : Singleton<ButtonController> {
 
@@ -46,7 +46,7 @@ public class ButtonController : Singleton<ButtonController> {
 		RaycastHit hit;
 
 		// The event fires only when something was hit and at least one handler is subscribed.
-		if (Physics.Raycast (ray, out hit, LayerMask.NameToLayer ("HUD")) && onButtonPress != null) {
+		if (Physics.Raycast (ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer ("HUD")) && onButtonPress != null) {
 			onButtonPress(hit.collider.gameObject.name);
 		}
 	}

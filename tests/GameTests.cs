@@ -50,6 +50,11 @@ public class GameTests
 		Run.Level("Game");
 		var game = PlayRound(true);
 		var backgrounds = Singleton<BackgroundController>.GetInstance();
+		// A camera far off, and a collider off the HUD layer in front of the button.
+		Camera.main.transform.position = new Vector3(0, 0, -20);
+		var wall = new GameObject("Wall");
+		wall.transform.position = new Vector3(0, -3, -10);
+		wall.AddComponent<BoxCollider>().size = new Vector3(2, 1, 1);
 		Run.Tap(400, 96);
 		Run.Frames(1);
 		Assert.NotSame(game, MainGameController.instance);

@@ -41,6 +41,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ADisabledEntryIsSteppedPastWithoutInputAndNoneEnabledKeepsTheIndex()
+	{
+		Run.Level("Menu");
+		var menu = Object.FindObjectOfType<MenuManager>();
+		menu.buttons[0].enabled = false;
+		Run.Frames(1);
+		Assert.Equal("Options", menu.selectedButton.name);
+		menu.buttons.ForEach(b => b.enabled = false);
+		Run.Frames(1);
+		Assert.Equal(1, menu.selectedIndex);
+	}
+
+	[Fact]
 	public void GameMusicIsMadeOnce()
 	{
 		Run.Level("Menu");
