@@ -110,7 +110,7 @@ public static class Levels
 		game.bestScoreLabel = Label("BestScoreLabel", "", false);
 
 		game.restartButton = Make("RestartButton", null, 0, -3);
-		game.restartButton.layer = 8;
+		game.restartButton.layer = LayerMask.NameToLayer("HUD");
 		game.restartButton.AddComponent<BoxCollider>().size = new Vector3(2, 1, 1);
 		game.restartButton.SetActive(false);
 		Make("ButtonController").AddComponent<ButtonController>().cameraToCastRays = camera;
