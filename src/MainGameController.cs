@@ -38,9 +38,9 @@ public class MainGameController : StateGovernor, IStateGovernor
         GameObject backgroundController = GameObject.Find("BackgroundController");
         if (backgroundController == null)
         {
-            GameObject instance2 = Instantiate(bgControllerPrefab) as GameObject;
+            GameObject newBackgroundController = Instantiate(bgControllerPrefab) as GameObject;
             // Named so that the Find above matches it.
-            instance2.name = "BackgroundController";
+            newBackgroundController.name = "BackgroundController";
         }
         // Runs after the creation above, so a controller always exists first.
         Singleton<BackgroundController>.GetInstance().ChangeBackgrounds(); 
@@ -97,9 +97,9 @@ public class MainGameController : StateGovernor, IStateGovernor
        {
            iterations++;
            Vector3 bgSpawnPosition = new Vector3(iterations * bgSize / 3, 0, 0);
-           GameObject instance = Instantiate(infinityBackgorundPrefab, transform.position, Quaternion.identity) as GameObject;
-           instance.transform.position = bgSpawnPosition;
-           instance.transform.parent = backgroundContainer.transform;
+           GameObject background = Instantiate(infinityBackgorundPrefab, transform.position, Quaternion.identity) as GameObject;
+           background.transform.position = bgSpawnPosition;
+           background.transform.parent = backgroundContainer.transform;
       
        }
 
@@ -113,9 +113,9 @@ public class MainGameController : StateGovernor, IStateGovernor
            totalObstacleSize +=( obstacleSize + (obstacleSpawnTime * 0.2f)) - (waitTime*0.5f);
 
            Vector3 obstacleSpawnPosition = new Vector3(totalObstacleSize, obstacleContainer.transform.position.y + (UnityEngine.Random.insideUnitSphere.y * 0.5f), 0);
-           GameObject instance = Instantiate(obsctaclePrefab, transform.position, Quaternion.identity) as GameObject;
-           instance.transform.position = obstacleSpawnPosition;
-           instance.transform.parent = obstacleContainer.transform;
+           GameObject obstacle = Instantiate(obsctaclePrefab, transform.position, Quaternion.identity) as GameObject;
+           obstacle.transform.position = obstacleSpawnPosition;
+           obstacle.transform.parent = obstacleContainer.transform;
          
            obstacleSpawnTimer = 0;
            obstacleSpawnTime = GetSpawnTime();
