@@ -9,11 +9,10 @@ public class MenuManager : BasicMenu
     {
         // GameMusic is created only when no object of that name exists, so menus never stack a
         // second copy.
-        GameObject g = GameObject.Find("GameMusic");
-        if (g == null)
+        if (GameObject.Find("GameMusic") == null)
         {
-            GameObject a = (GameObject)Instantiate(gameMusicPrefab);
-            a.name = "GameMusic";
+            GameObject gameMusic = (GameObject)Instantiate(gameMusicPrefab);
+            gameMusic.name = "GameMusic";
         }  
 
     }
