@@ -45,11 +45,11 @@ public class TransitionManager : MonoBehaviour
                 Destroy(transition);
             }
             // The wipe persists across the load so it can finish sliding away over the new level.
-            GameObject temp = (GameObject)Instantiate(transitionObject);
-            SetCoordinates(temp);
-            DontDestroyOnLoad(temp);
-            temp.GetComponent<TransitionObject>().direction = direction;
-            transition = temp;
+            GameObject newTransition = (GameObject)Instantiate(transitionObject);
+            SetCoordinates(newTransition);
+            DontDestroyOnLoad(newTransition);
+            newTransition.GetComponent<TransitionObject>().direction = direction;
+            transition = newTransition;
             state = states.ON_TRANSITION;
         }
         else if (state == states.ON_TRANSITION)
