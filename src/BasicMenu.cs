@@ -80,7 +80,7 @@ public abstract class BasicMenu : MonoBehaviour {
 
     public virtual void CheckForSelection()
     {
-        if ((Input.GetButtonUp("KbStart") || Input.GetButtonUp("Joy1Start")))
+        if (Input.GetButtonUp("KbStart") || Input.GetButtonUp("Joy1Start"))
         {
             // An entry with an empty message cannot be chosen; otherwise the message is sent as a
             // method name to this object's components.
